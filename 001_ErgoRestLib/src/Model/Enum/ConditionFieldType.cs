@@ -156,6 +156,18 @@ namespace ErgoRestLib.Model.Enum {
         /// as integers.
         /// </summary>
         [EnumMember(Value = "recipients_size")]
-        RecipientsSize
+        RecipientsSize,
+
+        [EnumMember(Value = "participants")]
+        Participants,
+
+        [EnumMember(Value = "attach")]
+        Attach,
+
+        [EnumMember(Value = "not_indexed_attachment")]
+        NotIndexedAttachment,
+
+        [EnumMember(Value = "not_indexed_attachment_content")]
+        NotIndexedAttachmentContent
     }
 }

@@ -121,6 +121,9 @@ namespace ErgoRestLib.Model.Enum {
         /// adding a member in sorted position renumbers the rest.
         /// </summary>
         [EnumMember(Value = "NotInOrgUnitCondition")]
-        NotInOrgUnitCondition
+        NotInOrgUnitCondition,
+
+        [EnumMember(Value = "Keywords")]
+        Keywords
     }
 }
