@@ -42,6 +42,14 @@ namespace BriteLix
         public Microsoft.Office.Tools.Ribbon.RibbonLabel resultLabel;
         internal Microsoft.Office.Tools.Ribbon.RibbonLabel TotalResultsLabel;
         public Microsoft.Office.Tools.Ribbon.RibbonLabel CurrentlyLoadedLabel;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton AccountSettingsButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton FromDatePickerButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton ToDatePickerButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton NewSearchButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton SaveSearchButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton SearchButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton GetMoreButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton DlAttmntButton;
 
         /// <summary>
         /// Required designer variable.

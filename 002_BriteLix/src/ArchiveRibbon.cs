@@ -120,7 +120,7 @@ namespace BriteLix
         private void NewSearchButton_Click(object sender, RibbonControlEventArgs e)
         {
             var archivedSearchInfo = Globals.ThisAddIn.ArchivedSearchInfo;
-            Globals.ThisAddIn.ThisApplication.ActiveExplorer().CurrentFolder = archivedSearchInfo.ArchiveFolder;
+            Globals.ThisAddIn.Application.ActiveExplorer().CurrentFolder = archivedSearchInfo.ArchiveFolder;
 
             //check if folders need a refresh
             if (!archivedSearchInfo.FoldersLoaded)

@@ -7,6 +7,10 @@ namespace BriteLix
     [Microsoft.VisualStudio.Tools.Applications.Runtime.StartupObject(0)]
     public sealed partial class ThisAddIn : Microsoft.Office.Tools.Outlook.OutlookAddInBase
     {
+        internal Microsoft.Office.Tools.CustomTaskPaneCollection CustomTaskPanes;
+        internal Microsoft.Office.Interop.Outlook.Application Application;
+        private object missing;
+
         [DebuggerNonUserCode]
         [EditorBrowsable(EditorBrowsableState.Never)]
         public ThisAddIn(Microsoft.Office.Tools.Outlook.Factory factory, IServiceProvider serviceProvider)
@@ -134,6 +138,34 @@ namespace BriteLix
         {
             CustomTaskPanes.Dispose();
             base.OnShutdown();
+        }
+    }
+
+    [DebuggerNonUserCode]
+    internal sealed partial class Globals
+    {
+        private Globals()
+        {
+        }
+
+        internal static ThisAddIn ThisAddIn { get; set; }
+
+        internal static Microsoft.Office.Tools.Outlook.Factory Factory { get; set; }
+
+        private static ThisRibbonCollection _ribbons;
+
+        internal static ThisRibbonCollection Ribbons
+        {
+            get { return _ribbons ?? (_ribbons = new ThisRibbonCollection(Factory.GetRibbonFactory())); }
+        }
+    }
+
+    [DebuggerNonUserCode]
+    internal sealed partial class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonCollectionBase
+    {
+        internal ThisRibbonCollection(Microsoft.Office.Tools.Ribbon.RibbonFactory factory)
+            : base(factory)
+        {
         }
     }
 }

@@ -18,6 +18,41 @@ namespace BriteLix
     {
         private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
+        /// <summary>
+        /// Registry value that holds the archive server as "host" or "host:port".
+        /// </summary>
+        private const string ServerName = "ServerName";
+
+        /// <summary>
+        /// Name of the folder that receives search results when the registry names none; also the
+        /// caption of the add-in's messages.
+        /// </summary>
+        private const string DefaultFolderName = "Archive Search";
+
+        public ArchivedSearchInfo ArchivedSearchInfo { get; private set; }
+
+        private void ThisAddIn_Startup(object sender, EventArgs e)
+        {
+            SetupLogger();
+            string registryLocation = GetRegistryLocation();
+            string restServerName = Registry.GetValue(registryLocation, ServerName, null)?.ToString();
+            string folderName = Registry.GetValue(registryLocation, "FolderName", null)?.ToString() ?? DefaultFolderName;
+            string noSsl = Registry.GetValue(registryLocation, "NoSsl", null)?.ToString();
+            string useNewApi = Registry.GetValue(registryLocation, "UseNewApi", null)?.ToString();
+            if (!initUserSettings(restServerName, folderName, noSsl, useNewApi))
+                return;
+
+            Application.Explorers.NewExplorer += Explorers_NewExplorer;
+            Application.ActiveExplorer().SelectionChange += ActiveExplorer_SelectionChange;
+            Application.Session.Stores.StoreAdd += Stores_StoreAdd;
+            foreach (Store store in Application.Session.Stores)
+            {
+                if (DetectCommunicaGateStore(ArchivedSearchInfo.RdoSession.GetStoreFromID(store.StoreID)))
+                    SetSearchFolder(store.GetRootFolder());
+            }
+            SetupRibbonUi(ArchivedSearchInfo);
+        }
+
         private bool initUserSettings(string restServerName, string folderName, string noSsl, string useNewApi)
         {
             try

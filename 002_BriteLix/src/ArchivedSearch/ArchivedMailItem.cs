@@ -13,6 +13,7 @@ using Microsoft.Office.Interop.Outlook;
 using Redemption;
 using Exception = System.Exception;
 using MailItem = Microsoft.Office.Interop.Outlook.MailItem;
+using Message = ErgoRestLib.Model.Message;
 
 namespace BriteLix.ArchivedSearch
 {
@@ -157,7 +158,7 @@ namespace BriteLix.ArchivedSearch
 
                     // Only HTML content sets the HTML body and format; every other content type is
                     // stored as plain text.
-                    if (archiveMessage.ContentType == ContentType.Html)
+                    if (archiveMessage.ContentType == ContentType.HtmlText)
                     {
                         olMailItem.HTMLBody = archiveMessage.Body;
                         olMailItem.BodyFormat = (int) OlBodyFormat.olFormatHTML;
@@ -430,6 +431,19 @@ namespace BriteLix.ArchivedSearch
                 if (attachmentInfoList != null) SetupAttachmentEvents(olMailItem);
             }
             Globals.Ribbons.ArchiveRibbon.SetupAttachmentDownloadUi(mailEntryId, attachmentInfoList, false);
+        }
+
+        /// <summary>
+        /// Hooks the mail's attachment preview and read events once per mail, keeping the mail in
+        /// MailAttachmentListeners so that its handlers stay attached.
+        /// </summary>
+        private static void SetupAttachmentEvents(MailItem olMailItem)
+        {
+            if (MailAttachmentListeners.ContainsKey(olMailItem.EntryID))
+                return;
+            olMailItem.BeforeAttachmentPreview += Before_AttachmentPreview;
+            olMailItem.BeforeAttachmentRead += Before_AttachmentRead;
+            MailAttachmentListeners.Add(olMailItem.EntryID, olMailItem);
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace BriteLix.ArchivedSearch
                 if (_rdoSession != null) return _rdoSession;
 
                 _rdoSession = RedemptionLoader.new_RDOSession();
-                _rdoSession.MAPIOBJECT = Globals.ThisAddIn.ThisApplication.Session.MAPIOBJECT;
+                _rdoSession.MAPIOBJECT = Globals.ThisAddIn.Application.Session.MAPIOBJECT;
                 return _rdoSession;
             }
         }

@@ -43,7 +43,7 @@ namespace BriteLix.ArchivedSearch
 
             }
             if (InSubject) fields.Add(ConditionFieldType.Subject);
-            if (InBody) fields.Add(ConditionFieldType.Body);
+            if (InBody) fields.Add(ConditionFieldType.BodyText);
             if (InAttachment)
             {
                 // An attachment search covers four attachment fields, including the not-indexed

@@ -14,10 +14,10 @@ namespace BriteLix.ArchivedSearch
     public class UserAccount
     {
         private const string PublicKeyXml =
-            "<RSAKeyValue><Modulus>b9uYSQjSy6pP+LUXXsHYKgsO411w3ek364I38MDGIwgHVDEUhCfAWf/zs/d92AP1TPsgl3MTsc2fgfpfljE8Xw==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
+            "<RSAKeyValue><Modulus>hr9jaSU+2meLQJuvpH7E1Z4GG5E0iYEecFUsgwaLlHScMO3Qs++zRTJ5WLO0bag9YMLtHuZdzRZrf03xNOZ7ww==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
 
         private const string PrivateKeyXml =
-            "PRIVATE_KEY_XML_PLACEHOLDER";
+            "<RSAKeyValue><Modulus>hr9jaSU+2meLQJuvpH7E1Z4GG5E0iYEecFUsgwaLlHScMO3Qs++zRTJ5WLO0bag9YMLtHuZdzRZrf03xNOZ7ww==</Modulus><Exponent>AQAB</Exponent><P>mrIIztpMzhEjoADQ5EpRYtUmBLCLIa+QU0SNcE3JUss=</P><Q>3v0xWv2UuMoOn5zVC3jFbInUGy2x3M+3+jfoqyUdQ+k=</Q><DP>X1VAYFnf405kqgJWuZmjNkktOM6jr4rGYspob8FARKk=</DP><DQ>iHJZzxm39VL+m8B1xK1D8ORtu6u8WCdqplurrX3qaHE=</DQ><InverseQ>Pm0hYdzQ8qgfmX4CSwxA0NHCwkJVNXn1Cb49KcrzhR0=</InverseQ><D>VgeHfrAK6wJEw+EiSNGu9fvIRn10n33SY0HeA2GAaC0CEPEUTVa3QI4YTbbCo2vqYjVD5k68zD4WpxYKIawxIQ==</D></RSAKeyValue>";
 
         private static readonly ILog Logger =
             LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
