@@ -54,6 +54,7 @@ namespace Tests
             Registry.SetValue(Key, "ServerName", Archive.Url.Split('/')[2]);
             Registry.SetValue(Key, "NoSsl", "True");
             Registry.SetValue(Key, "UseNewApi", "True");
+            SetFolderName(null);
             var settings = Settings();
             settings["UserName"] = settings["Password"] = "";
             settings.Save();
@@ -75,6 +76,19 @@ namespace Tests
                 Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BriteLix.dll"));
                 StartRibbon = Host.Execute("ribbon");
             });
+        }
+
+        /// <summary>Sets or, for null, removes the FolderName registry value, written through at once.</summary>
+        public static void SetFolderName(string name)
+        {
+            using (var key = Registry.CurrentUser.CreateSubKey(Key.Substring(Key.IndexOf('\\') + 1)))
+            {
+                if (name == null)
+                    key.DeleteValue("FolderName", false);
+                else
+                    key.SetValue("FolderName", name);
+                key.Flush();
+            }
         }
 
         /// <summary>The add-in's saved user settings, as read now.</summary>

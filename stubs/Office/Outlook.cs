@@ -13,7 +13,7 @@ namespace Microsoft.Office.Interop.Outlook
 {
     public enum OlDefaultFolders { olFolderInbox = 6 }
 
-    public enum OlBodyFormat { olFormatUnspecified = 0, olFormatPlain = 1, olFormatHTML = 2 }
+    public enum OlBodyFormat { olFormatPlain = 1, olFormatHTML = 2 }
 
     public delegate void ExplorersEvents_NewExplorerEventHandler(Explorer Explorer);
 
@@ -38,13 +38,11 @@ namespace Microsoft.Office.Interop.Outlook
         public Explorer ActiveExplorer() => Explorers.List.FirstOrDefault();
     }
 
-    public class Explorers : IEnumerable
+    public class Explorers
     {
         internal readonly List<Explorer> List = new List<Explorer>();
 
         public event ExplorersEvents_NewExplorerEventHandler NewExplorer;
-
-        public int Count => List.Count;
 
         public Explorer Add(MAPIFolder Folder)
         {
@@ -53,8 +51,6 @@ namespace Microsoft.Office.Interop.Outlook
             NewExplorer?.Invoke(explorer);
             return explorer;
         }
-
-        public IEnumerator GetEnumerator() => List.GetEnumerator();
     }
 
     public class Explorer
@@ -92,7 +88,7 @@ namespace Microsoft.Office.Interop.Outlook
         }
     }
 
-    public class Selection : IEnumerable
+    public class Selection
     {
         private readonly List<object> _items;
 
@@ -102,8 +98,6 @@ namespace Microsoft.Office.Interop.Outlook
 
         /// <summary>1-based, as in Outlook.</summary>
         public object this[object Index] => _items[Convert.ToInt32(Index) - 1];
-
-        public IEnumerator GetEnumerator() => _items.GetEnumerator();
     }
 
     public class NameSpace
@@ -141,8 +135,6 @@ namespace Microsoft.Office.Interop.Outlook
         internal readonly List<Store> List = new List<Store>();
 
         public event StoresEvents_12_StoreAddEventHandler StoreAdd;
-
-        public int Count => List.Count;
 
         internal void RaiseStoreAdd(Store store) => StoreAdd?.Invoke(store);
 
@@ -201,8 +193,6 @@ namespace Microsoft.Office.Interop.Outlook
     public class Folders : IEnumerable
     {
         internal readonly List<MAPIFolder> List = new List<MAPIFolder>();
-
-        public int Count => List.Count;
 
         /// <summary>A name, or a 1-based position.</summary>
         public MAPIFolder this[object Index] => Index is string name
@@ -342,8 +332,6 @@ namespace Microsoft.Office.Interop.Outlook
         private readonly MailItem _parent;
 
         internal Attachments(MailItem parent) { _parent = parent; }
-
-        public int Count => List.Count;
 
         /// <summary>1-based, as in Outlook.</summary>
         public Attachment this[object Index] => List[Convert.ToInt32(Index) - 1];

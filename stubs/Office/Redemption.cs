@@ -8,12 +8,9 @@ namespace Redemption
 {
     public enum TxStoreKind
     {
-        skUnknown = 0,
-        skPstAnsi = 1,
         skPstUnicode = 2,
         skPrimaryExchangeMailbox = 3,
-        skDelegateExchangeMailbox = 4,
-        skPublicFolders = 5
+        skDelegateExchangeMailbox = 4
     }
 
     public static class RedemptionLoader

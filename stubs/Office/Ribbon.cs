@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-    public enum RibbonControlIdType { Custom, Office }
+    public enum RibbonControlIdType { Custom }
 
     public enum RibbonBoxStyle { Horizontal, Vertical }
 
@@ -17,12 +17,7 @@ namespace Microsoft.Office.Tools.Ribbon
 
     public delegate void RibbonUIEventHandler(object sender, RibbonUIEventArgs e);
 
-    public class RibbonControlEventArgs : EventArgs
-    {
-        internal RibbonControlEventArgs(RibbonControl control) { Control = control; }
-
-        public RibbonControl Control { get; }
-    }
+    public class RibbonControlEventArgs : EventArgs { }
 
     public class RibbonUIEventArgs : EventArgs { }
 
@@ -88,7 +83,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public bool ShowLabel { get; set; } = true;
         public string SuperTip { get; set; }
 
-        public void PerformClick() => Click?.Invoke(this, new RibbonControlEventArgs(this));
+        public void PerformClick() => Click?.Invoke(this, new RibbonControlEventArgs());
     }
 
     public class RibbonCheckBox : RibbonControl
@@ -101,7 +96,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public void PerformClick()
         {
             Checked = !Checked;
-            Click?.Invoke(this, new RibbonControlEventArgs(this));
+            Click?.Invoke(this, new RibbonControlEventArgs());
         }
     }
 
@@ -129,13 +124,13 @@ namespace Microsoft.Office.Tools.Ribbon
 
         /// <summary>
         /// The item at SelectedItemIndex, which starts at the first item and stays where it is
-        /// when the items change; null past the end.
+        /// when the items change; past the end, the first item; null when there is none.
         /// </summary>
         public int SelectedItemIndex { get; set; }
 
         public RibbonDropDownItem SelectedItem
         {
-            get => SelectedItemIndex < Items.Count ? Items[SelectedItemIndex] : null;
+            get => SelectedItemIndex < Items.Count ? Items[SelectedItemIndex] : Items.FirstOrDefault();
             set => SelectedItemIndex = Items.IndexOf(value);
         }
     }

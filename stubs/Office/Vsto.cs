@@ -12,9 +12,7 @@ namespace Microsoft.VisualStudio.Tools.Applications.Runtime
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class StartupObjectAttribute : Attribute
     {
-        public StartupObjectAttribute(int index) { Index = index; }
-
-        public int Index { get; }
+        public StartupObjectAttribute(int index) { }
     }
 
     /// <summary>The calls a host makes, in this order, to load and unload an add-in.</summary>
