@@ -190,14 +190,10 @@ namespace Host
 
         private string GoTo(string name)
         {
-            var folder = Application.Session.Stores.Cast<Store>()
-                .SelectMany(s => Subfolders(s.GetRootFolder())).FirstOrDefault(f => f.Name == name);
+            var folder = Application.Session.Stores.AllFolders().FirstOrDefault(f => f.Name == name);
             Explorer.CurrentFolder = folder ?? throw new ArgumentException("No folder " + name);
             return "";
         }
-
-        private static IEnumerable<MAPIFolder> Subfolders(MAPIFolder folder) =>
-            new[] { folder }.Concat(folder.Folders.Cast<MAPIFolder>().SelectMany(Subfolders));
 
         private string Select(int n)
         {
