@@ -38,6 +38,7 @@ namespace Tests
             var saved = Settings();
             Assert.Equal("alice", saved["UserName"]);
             Assert.Equal("secret", BriteLix.ArchivedSearch.UserAccount.DecryptText((string)saved["Password"]));
+            Assert.Equal(256, System.Convert.FromBase64String((string)saved["Password"]).Length);
             Assert.Equal(75, saved["ResultsPerLoad"]);
             string shown = null;
             _addIn.Run("click AccountSettingsButton", form =>

@@ -16,7 +16,7 @@ namespace Tests
     {
         private readonly AddInSession _addIn = AddInSession.Instance;
 
-        /// <summary>Results: 1. Quarterly budget review (budget-q1.csv, notes.txt), 2. a reply without attachments.</summary>
+        /// <summary>Results: 1. Quarterly budget review (budget-q1.csv, notes.txt), 2. a reply without attachments, 3. Holiday schedule (schedule.txt).</summary>
         private void SearchBudget() => _addIn.Search("budget", "2024-01-01");
 
         [Fact]
@@ -58,6 +58,11 @@ namespace Tests
             _addIn.Run("click DlAttmntButton");
             Assert.Contains("Attachments: notes.txt (28 bytes), budget-q1.csv (40 bytes)\n", _addIn.Run("list"));
             Assert.Contains("DlAttmntDropDown \"Attachment\" items=[] selected=\"\" disabled\n", _addIn.Ribbon());
+
+            _addIn.Run("select 3");
+            _addIn.Run("select 1");
+            _addIn.Run("select 3");
+            Assert.Contains("DlAttmntDropDown \"Attachment\" items=[schedule.txt] selected=\"schedule.txt\"\n", _addIn.Ribbon());
         }
 
         [Fact]

@@ -237,7 +237,7 @@ namespace BriteLix
         private void AccountSettingsButton_Click(object sender, RibbonControlEventArgs e)
         {
             var archivedSearchInfo = Globals.ThisAddIn.ArchivedSearchInfo;
-            var account = new UserAccountForm
+            using var account = new UserAccountForm
             {
                 UserNameBox = {Text = archivedSearchInfo.UserName},
                 PasswordBox = {Text = archivedSearchInfo.Password},
@@ -290,7 +290,7 @@ namespace BriteLix
 
         private static string SelectDate(string existingDate)
         {
-            var datePickerForm = new DatePicker
+            using var datePickerForm = new DatePicker
             {
                 Location = Control.MousePosition,
                 StartPosition = FormStartPosition.Manual
@@ -387,13 +387,16 @@ namespace BriteLix
             DlAttmntDropDown.Enabled = enableUi;
             DlAttmntButton.Enabled = enableUi;
             AllAttmntsCheckBox.Enabled = enableUi;
-            // The Tag is set only when at least one attachment is listed.
+            // The Tag is set only when at least one attachment is listed, and cleared otherwise so
+            // that the mail listed before is rebuilt when it is selected again.
             if (enableUi)
             {
                 // "All attachments" starts unchecked for each mail to match the enabled dropdown.
                 AllAttmntsCheckBox.Checked = false;
                 DlAttmntDropDown.Tag = mailEntryId;
             }
+            else
+                DlAttmntDropDown.Tag = null;
         }
 
         public void DisableAttachmentDownloadUi()

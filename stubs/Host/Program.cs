@@ -198,8 +198,7 @@ namespace Host
         private string Select(int n)
         {
             var mail = Mails()[n - 1];
-            Explorer.ClearSelection();
-            Explorer.AddToSelection(mail);
+            Explorer.Select(mail);
             return "Selected: " + mail.Subject + "\n";
         }
 

@@ -81,9 +81,13 @@ namespace Microsoft.Office.Interop.Outlook
             SelectionChange?.Invoke();
         }
 
-        public void AddToSelection(object Item)
+        /// <summary>
+        /// A click on an item: it becomes the only one selected, with one SelectionChange.
+        /// </summary>
+        internal void Select(object item)
         {
-            _selected.Add(Item);
+            _selected.Clear();
+            _selected.Add(item);
             SelectionChange?.Invoke();
         }
     }

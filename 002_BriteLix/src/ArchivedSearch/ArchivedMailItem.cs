@@ -214,6 +214,7 @@ namespace BriteLix.ArchivedSearch
             }
             catch (Exception ex)
             {
+                Logger.Error(ex.ToString());
                 MessageBox.Show("Error while loading results.");
             }
         }

@@ -112,7 +112,7 @@ namespace BriteLix.ArchivedSearch
 
         /// <summary>
         /// Splits only when there is exactly one colon. With more colons, the whole string stays
-        /// the host name and the port stays -1.
+        /// the host name and the port stays -1, as it does for an empty or non-numeric port.
         /// </summary>
         private void ParseHostString(string hostString, out string hostName, out int port)
         {
@@ -124,7 +124,8 @@ namespace BriteLix.ArchivedSearch
                 if (parts.Count == 2)
                 {
                     hostName = parts[0];
-                    int.TryParse(parts[1], out port);
+                    if (!int.TryParse(parts[1], out port))
+                        port = -1;
                 }
             }
         }
