@@ -171,7 +171,7 @@ namespace ErgoRestLib.Api
 
             // Any status from 400 upward throws, with the body text in the message.
             if (((int)response.StatusCode) >= 400)
-                throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdGet: " + response.Content, response.StatusCode);
+                throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdGet: " + response.Content, response.Content);
             else if (((int)response.StatusCode) == 0)
                 throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdGet: " + response.ErrorMessage, response.ErrorMessage);
 
@@ -217,7 +217,7 @@ namespace ErgoRestLib.Api
             // Errors are raised before deserializing, so a failed update never returns a half-read
             // object.
             if (((int)response.StatusCode) >= 400)
-                throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdPut: " + response.Content, response.StatusCode);
+                throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdPut: " + response.Content, response.Content);
             else if (((int)response.StatusCode) == 0)
                 throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdPut: " + response.ErrorMessage, response.ErrorMessage);
 
@@ -256,7 +256,7 @@ namespace ErgoRestLib.Api
 
             // A status below 400 other than 0 counts as a completed delete.
             if (((int)response.StatusCode) >= 400)
-                throw new ApiException ((int)response.StatusCode, "Error calling SavedSearchesIdDelete: " + response.Content, response.StatusCode);
+                throw new ApiException ((int)response.StatusCode, "Error calling SavedSearchesIdDelete: " + response.Content, response.Content);
             else if (((int)response.StatusCode) == 0)
                 throw new ApiException ((int)response.StatusCode, "Error calling SavedSearchesIdDelete: " + response.ErrorMessage, response.ErrorMessage);
 
@@ -303,7 +303,7 @@ namespace ErgoRestLib.Api
                 new string[]{ "internalApiKey" });
 
             if (((int)response.StatusCode) >= 400)
-                throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdRunGet: " + response.Content, response.StatusCode);
+                throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdRunGet: " + response.Content, response.Content);
             else if (((int)response.StatusCode) == 0)
                 throw new ApiException((int)response.StatusCode, "Error calling SavedSearchesIdRunGet: " + response.ErrorMessage, response.ErrorMessage);
 
