@@ -464,10 +464,10 @@ namespace BriteLix
 
             foreach (var userFolder in foldersSorted)
             {
-                defaultItem = Factory.CreateRibbonDropDownItem();
-                defaultItem.Label = userFolder.Name;
-                defaultItem.Tag = userFolder.Id;
-                FolderDropDown.Items.Add(defaultItem);
+                var folderItem = Factory.CreateRibbonDropDownItem();
+                folderItem.Label = userFolder.Name;
+                folderItem.Tag = userFolder.Id;
+                FolderDropDown.Items.Add(folderItem);
             }
         }
     }

@@ -47,7 +47,7 @@ namespace BriteLix
             Application.Session.Stores.StoreAdd += Stores_StoreAdd;
             foreach (Store store in Application.Session.Stores)
             {
-                if (DetectCommunicaGateStore(ArchivedSearchInfo.RdoSession.GetStoreFromID(store.StoreID)))
+                if (DetectCommuniGateStore(ArchivedSearchInfo.RdoSession.GetStoreFromID(store.StoreID)))
                     SetSearchFolder(store.GetRootFolder());
             }
             SetupRibbonUi(ArchivedSearchInfo);
@@ -133,7 +133,7 @@ namespace BriteLix
             Logger.Info("Add-in starts.");
         }
 
-        private bool DetectCommunicaGateStore(RDOStore store)
+        private bool DetectCommuniGateStore(RDOStore store)
         {
             // True only for the default Exchange-type primary or delegate store whose account name
             // contains the marker text.

@@ -133,39 +133,39 @@ namespace BriteLix.ArchivedSearch
                 {
                     // Created through RDO; the sender, Sent flag and times are then set directly
                     // on the item.
-                    var olMailItem = rdoFolder.Items.Add("IPM.Note");
-                    olMailItem.SenderEmailType = "SMTP";
-                    olMailItem.SenderEmailAddress = archiveMessage.From;
-                    olMailItem.SenderName = archiveMessage.From;
-                    olMailItem.SentOnBehalfOfName = archiveMessage.From;
+                    var rdoMailItem = rdoFolder.Items.Add("IPM.Note");
+                    rdoMailItem.SenderEmailType = "SMTP";
+                    rdoMailItem.SenderEmailAddress = archiveMessage.From;
+                    rdoMailItem.SenderName = archiveMessage.From;
+                    rdoMailItem.SentOnBehalfOfName = archiveMessage.From;
 
                     // Recipient lists are joined with ';', so ["a@x", "b@y"] becomes "a@x;b@y".
-                    olMailItem.To = string.Join(";", archiveMessage.To);
-                    olMailItem.CC = string.Join(";", archiveMessage.Cc);
-                    olMailItem.BCC = string.Join(";", archiveMessage.Bcc);
-                    olMailItem.Subject = archiveMessage.Subject;
-                    olMailItem.Sent = true;
-                    olMailItem.UnRead = true;
+                    rdoMailItem.To = string.Join(";", archiveMessage.To);
+                    rdoMailItem.CC = string.Join(";", archiveMessage.Cc);
+                    rdoMailItem.BCC = string.Join(";", archiveMessage.Bcc);
+                    rdoMailItem.Subject = archiveMessage.Subject;
+                    rdoMailItem.Sent = true;
+                    rdoMailItem.UnRead = true;
 
                     // Received time prefers the processed date and falls back to the archived
                     // date. If neither is present, it is left unset.
                     if (archiveMessage.ProcessedDate != null)
-                        olMailItem.ReceivedTime = archiveMessage.ProcessedDate.Value.ToLocalTime();
+                        rdoMailItem.ReceivedTime = archiveMessage.ProcessedDate.Value.ToLocalTime();
                     else if (archiveMessage.ArchivedDatetime != null)
-                        olMailItem.ReceivedTime = archiveMessage.ArchivedDatetime.Value.ToLocalTime();
+                        rdoMailItem.ReceivedTime = archiveMessage.ArchivedDatetime.Value.ToLocalTime();
                     if (archiveMessage.SentDate != null)
-                        olMailItem.SentOn = archiveMessage.SentDate.Value.ToLocalTime();
+                        rdoMailItem.SentOn = archiveMessage.SentDate.Value.ToLocalTime();
 
                     // Only HTML content sets the HTML body and format; every other content type is
                     // stored as plain text.
                     if (archiveMessage.ContentType == ContentType.HtmlText)
                     {
-                        olMailItem.HTMLBody = archiveMessage.Body;
-                        olMailItem.BodyFormat = (int) OlBodyFormat.olFormatHTML;
+                        rdoMailItem.HTMLBody = archiveMessage.Body;
+                        rdoMailItem.BodyFormat = (int) OlBodyFormat.olFormatHTML;
                     }
                     else
                     {
-                        olMailItem.Body = archiveMessage.Body;
+                        rdoMailItem.Body = archiveMessage.Body;
                     }
                     var attachmentInfos = new List<AttachmentInfo>();
                     if (archiveMessage.Attachments.Count > 0)
@@ -191,7 +191,7 @@ namespace BriteLix.ArchivedSearch
                                 byte[] dummyData = new byte[0];
 
                                 //create a new attachment from the RDOMail using the dummy data
-                                RDOAttachment attach = olMailItem.Attachments.Add(dummyData);
+                                RDOAttachment attach = rdoMailItem.Attachments.Add(dummyData);
 
                                 //re-set the filename, or the data won't attach properly
                                 attach.FileName = attachment.Name;
@@ -202,14 +202,14 @@ namespace BriteLix.ArchivedSearch
 
                     // Saved before EntryID is read, because the entry ID used as the table key
                     // exists only after the first save.
-                    olMailItem.Save();
+                    rdoMailItem.Save();
                     // Messages without placeholders are not tracked, so their attachments are
                     // never blocked or downloaded.
                     if (attachmentInfos.Count == 0) continue;
 
                     // Dictionary.Add throws on a duplicate entry ID. The catch below would then
                     // stop the rest of this page from loading.
-                    MailAttachmentTable.Add(olMailItem.EntryID, attachmentInfos);
+                    MailAttachmentTable.Add(rdoMailItem.EntryID, attachmentInfos);
                 }
             }
             catch (Exception ex)

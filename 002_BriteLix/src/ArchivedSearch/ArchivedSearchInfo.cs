@@ -82,7 +82,7 @@ namespace BriteLix.ArchivedSearch
             }
         }
 
-        public ArchivedSearchInfo(string userName, string password, string archiveServerName, int resulstPerLoad,
+        public ArchivedSearchInfo(string userName, string password, string archiveServerName, int resultsPerLoad,
             string archiveFolderName, bool noSsl = false, bool useNewApi = false)
         {
             ArchiveServerName = archiveServerName;
@@ -105,7 +105,7 @@ namespace BriteLix.ArchivedSearch
 
             NoSsl = noSsl;
             ArchiveRestUrl = uriBuilder.ToString();
-            SetUserInfo(userName, password, resulstPerLoad);
+            SetUserInfo(userName, password, resultsPerLoad);
             ArchiveFolderName = archiveFolderName;
             UseNewApi = useNewApi;
         }
