@@ -38,7 +38,7 @@ namespace BriteLix.ArchivedSearch
                     var client = new ApiClient(
                         Globals.ThisAddIn.ArchivedSearchInfo.ArchiveRestUrl,
                         userName, password,
-                        "<RSAKeyValue><Modulus>gQI+PJy2Mkz7YTfPtvo4kO/kbZPA3ZBXzoUvhuWPF+WCGhobXDLMc8iBhRwrourgf0sft9HTeyFU6FP2R5ndataFYzkBCM48U58drjuJ7USM+v6Sl/sprDJnVrgzhHnY0rQRI9gh2te6QvnNRr2ySoxHrIREIaPqkSRBrAH0apB9hH2Gv409nMjjcczo7CB4jddZw2nK7GDBuFlsWQaPFaXNq/p/RuUkgPy/3qZ4ly6rNhuXZv4KiACb56y1UqbJInCG4XlUe0hPIghV2fzXguuNSsuaYD6FcbhoaPdFb9FtMQi/Q/s0HmXv5BNiFk1d1RQCDgiog8BEGyk9wVqZMQ==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>");
+                        ArchivedSearchInfo.PublicKey);
 
                     var foldersService = new FoldersApi(client);
                     var folders = foldersService.FoldersGet();
