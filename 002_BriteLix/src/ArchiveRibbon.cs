@@ -37,15 +37,13 @@ namespace BriteLix
             DateTime fromDate, toDate;
             try
             {
-                var fromString = EditBoxFrom.Text;
-                var fromDateNotUtc = ParseDate(fromString);
+                var fromDateNotUtc = ParseDate(EditBoxFrom.Text);
                 // ParseDate returns an Unspecified kind, which ToUniversalTime treats as local
                 // midnight of the chosen day.
                 fromDate = fromDateNotUtc.ToUniversalTime();
                 if (CheckBoxTo.Checked)
                 {
-                    var toString = EditBoxTo.Text;
-                    toDate = ParseDate(toString);
+                    toDate = ParseDate(EditBoxTo.Text);
                 }
                 else
                 {
@@ -243,8 +241,8 @@ namespace BriteLix
                 PasswordBox = {Text = archivedSearchInfo.Password},
                 ArchiveServerName = {Text = archivedSearchInfo.ArchiveServerName},
                 ResultsPerLoadList = {SelectedItem = archivedSearchInfo.ResultsPerLoad.ToString()},
-                UnsecureIcon = {Visible = Globals.ThisAddIn.ArchivedSearchInfo.NoSsl},
-                SecureIcon = {Visible = !Globals.ThisAddIn.ArchivedSearchInfo.NoSsl}
+                UnsecureIcon = {Visible = archivedSearchInfo.NoSsl},
+                SecureIcon = {Visible = !archivedSearchInfo.NoSsl}
             };
 
             var result = account.ShowDialog();

@@ -107,7 +107,7 @@ namespace BriteLix
             MailItem selectedOne = null;
             Explorer explorer = Application.ActiveExplorer();
             if (explorer == null) return;
-            MAPIFolder currentFolder = Application.ActiveExplorer().CurrentFolder;
+            MAPIFolder currentFolder = explorer.CurrentFolder;
             // EntryID identifies the folder itself, so renaming it elsewhere doesn't break the
             // match.
             if ((currentFolder != null) && (currentFolder.EntryID == ArchivedSearchInfo.ArchiveFolder.EntryID))

@@ -325,10 +325,7 @@ namespace BriteLix.ArchivedSearch
             }
             finally
             {
-                List<AttachmentInfo> attachmentInfoList2;
-                MailAttachmentTable.TryGetValue(mailEntryId, out attachmentInfoList2);
-
-                Globals.Ribbons.ArchiveRibbon.SetupAttachmentDownloadUi(mailEntryId, attachmentInfoList2, true);
+                Globals.Ribbons.ArchiveRibbon.SetupAttachmentDownloadUi(mailEntryId, attachmentInfoList, true);
             }
         }
 
