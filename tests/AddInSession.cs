@@ -41,7 +41,7 @@ namespace Tests
 
         private AddInSession()
         {
-            var data = JsonConvert.DeserializeObject<ArchiveData>(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "archive-data.json")));
+            var data = JsonConvert.DeserializeObject<ArchiveData>(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(AddInSession).Assembly.Location), "archive-data.json")));
             data.Messages.AddRange(Enumerable.Range(1, 30).Select(n => new StoredMessage
             {
                 Id = "w" + n, FolderId = 1, From = "reports@example.com", To = { "alice@example.com" }, Subject = "Weekly report " + n,
@@ -73,7 +73,7 @@ namespace Tests
             Ui(() =>
             {
                 Host = new OutlookHost();
-                Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BriteLix.dll"));
+                Host.Load(Path.Combine(Path.GetDirectoryName(typeof(AddInSession).Assembly.Location), "BriteLix.dll"));
                 StartRibbon = Host.Execute("ribbon");
             });
         }

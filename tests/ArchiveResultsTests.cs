@@ -105,7 +105,7 @@ namespace Tests
             string output;
             try
             {
-                var start = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe"))
+                var start = new ProcessStartInfo("mono", Path.Combine(Path.GetDirectoryName(typeof(AddInSession).Assembly.Location), "Host.exe"))
                 {
                     RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
                 };

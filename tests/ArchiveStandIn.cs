@@ -25,7 +25,7 @@ namespace Tests
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             var output = Path.Combine(Path.GetTempPath(), "archive-test-" + Guid.NewGuid().ToString("N"));
-            Server = new Server(dataFile ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "archive-data.json"), output);
+            Server = new Server(dataFile ?? Path.Combine(Path.GetDirectoryName(typeof(ArchiveStandIn).Assembly.Location), "archive-data.json"), output);
             Server.Start(port);
             Url = $"http://127.0.0.1:{port}/rest";
         }
